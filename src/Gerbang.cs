@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.Characters.FirstPerson;
 [RequireComponent(typeof(Crosshair))]
 [RequireComponent(typeof(Outline))]
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
-using UnityEngine.Animations;
 using UnityEngine.Events;
 
 public class ZombieFollow : MonoBehaviour
