@@ -89,77 +89,66 @@ public static class Program
         var manage = player.GetComponent<PlayerManage>();
         var frontCheck = GameObject.Find("FrontCheck").GetComponent<Collider>();
         var notice = GameObject.Find("Notification").GetComponent<Text>();
-        var interact = GameObject.Find("Interact").GetComponent<Button>().onClick;
+        void Show(string what) => Console.WriteLine($"{what}: notice \"{notice.text}\"");
+        void Trigger(GameObject door, string message, int frames = 0)
+        {
+            door.SendMessage(message, frontCheck);
+            Engine.RunFrames(frames);
+            Show($"{message} at {door.name}, {frames} frames on: animating {door.GetComponent<Animator>().enabled}, its audio enabled {door.GetComponent<AudioSource>().enabled}");
+        }
+        void Interact(GameObject door)
+        {
+            GameObject.Find("Interact").GetComponent<Button>().onClick.Invoke();
+            Engine.RunFrames(200);
+            Show($"Interact at {door.name}, keys: {manage.Kunci}, 4 s on: at {door.transform.eulerAngles.y:0} degrees, animating {door.GetComponent<Animator>().enabled}");
+        }
         manage.Kunci = 0;
         Engine.RunFrames();
 
         var door = GameObject.Find("Door");
-        door.SendMessage("OnTriggerEnter", frontCheck);
-        Console.WriteLine($"Locked door, no key: \"{notice.text}\"");
-        interact.Invoke();
-        Console.WriteLine($"Interact without a key: \"{notice.text}\", door at {door.transform.eulerAngles.y:0} degrees");
+        Trigger(door, "OnTriggerEnter");
+        Interact(door);
         manage.Kunci = 1;
-        interact.Invoke();
-        Engine.RunFrames(200);
-        Console.WriteLine($"Interact with a key: \"{notice.text}\", door at {door.transform.eulerAngles.y:0} degrees");
-        interact.Invoke();
-        Engine.RunFrames(200);
-        Console.WriteLine($"Interact again: door back at {door.transform.eulerAngles.y:0} degrees");
-        door.SendMessage("OnTriggerExit", frontCheck);
-
+        Interact(door);
+        Interact(door);
+        Trigger(door, "OnTriggerExit");
         var unlocked = GameObject.Find("Unlocked door");
-        unlocked.SendMessage("OnTriggerEnter", frontCheck);
-        Console.WriteLine($"Unlocked door: \"{notice.text}\"");
-        interact.Invoke();
-        Console.WriteLine($"Interact: \"{notice.text}\"");
-        interact.Invoke();
-        Console.WriteLine($"Interact again: \"{notice.text}\", closed: {!unlocked.GetComponent<Gerbang>().lagiOpen}");
-        unlocked.SendMessage("OnTriggerExit", frontCheck);
-
+        Trigger(unlocked, "OnTriggerEnter");
+        Interact(unlocked);
+        Interact(unlocked);
+        Trigger(unlocked, "OnTriggerExit");
         var gate = GameObject.Find("Gate");
-        gate.SendMessage("OnTriggerEnter", frontCheck);
-        interact.Invoke();
-        Console.WriteLine($"Gate: S_DOOR playing {GameObject.Find("S_DOOR").GetComponent<AudioSource>().isPlaying}, animating {gate.GetComponent<Animator>().enabled}");
-        Engine.RunFrames(260);
-        Console.WriteLine($"Gate 5.2 s later: animating {gate.GetComponent<Animator>().enabled}, audio enabled {gate.GetComponent<AudioSource>().enabled}");
-        gate.SendMessage("OnTriggerExit", frontCheck);
-        interact.Invoke();
-        Console.WriteLine($"Away from the doors: notice \"{notice.text}\", door at {door.transform.eulerAngles.y:0} degrees");
+        Trigger(gate, "OnTriggerEnter");
+        Interact(gate);
+        Trigger(gate, "OnTriggerExit", 60);
+        Interact(unlocked);
 
         var camera = GameObject.Find("Camera").transform;
         Input.SetAxis("Mouse X", 1);
         Input.SetAxis("Mouse Y", -2);
         Engine.RunFrames(20);
-        Input.SetAxis("Mouse X", 0);
-        Input.SetAxis("Mouse Y", 0);
-        Console.WriteLine($"Camera at {camera.position}, angles {camera.eulerAngles}, {Vector3.Distance(camera.position, player.transform.position):0.0} from the player");
+        Console.WriteLine($"Mouse moved: camera at {camera.position}, angles {camera.eulerAngles}, {Vector3.Distance(camera.position, player.transform.position):0.0} from the player");
 
         manage.boneka = 10;
         Engine.RunFrames();
         Console.WriteLine($"Dolls: {manage.T_Key.text}, Finish shown: {manage.Finish.activeSelf}");
 
         var zombie = GameObject.Find("Zombie");
-        var agent = zombie.GetComponent<NavMeshAgent>();
-        Engine.RunFrames(1000);
-        Console.WriteLine($"Zombie patrols: at {zombie.transform.position}, heading for {agent.destination}");
-        player.transform.position = zombie.transform.position + new Vector3(4, 0, 0);
-        Engine.RunFrames();
-        Console.WriteLine($"Player near: b_FollowPlayer {zombie.GetComponent<Animator>().GetBool("b_FollowPlayer")}, heading for {agent.destination}");
-        player.transform.position = zombie.transform.position + new Vector3(1, 0, 0);
-        Engine.RunFrames(2);
-        Console.WriteLine($"Player caught: Die shown {zombie.GetComponent<ZombieFollow>().Die.activeSelf}, movement locked {player.GetComponent<vThirdPersonController>().lockMovement}, Die trigger {player.GetComponent<Animator>().GetBool("Die")}");
+        var follow = zombie.GetComponent<ZombieFollow>();
+        foreach (var gap in new[] { 100, 4, 1 })
+        {
+            player.transform.position = zombie.transform.position + new Vector3(gap, 0, 0);
+            Engine.RunFrames(gap == 100 ? 1000 : 2);
+            Console.WriteLine($"Player {gap} from the zombie: it heads for {zombie.GetComponent<NavMeshAgent>().destination}, b_FollowPlayer {zombie.GetComponent<Animator>().GetBool("b_FollowPlayer")}, Die shown {follow.Die.activeSelf}, movement locked {player.GetComponent<vThirdPersonController>().lockMovement}");
+        }
 
-        var chase = GameObject.Find("S_EnemyFollow").GetComponent<AudioSource>();
-        var sesak = GameObject.Find("Sesak");
-        sesak.SendMessage("OnTriggerEnter", zombie.GetComponent<Collider>());
-        Console.WriteLine($"Enemy near: chase audio enabled {chase.enabled}, playing {chase.isPlaying}");
-        sesak.SendMessage("OnTriggerExit", zombie.GetComponent<Collider>());
-        Console.WriteLine($"Enemy gone: chase audio enabled {chase.enabled}");
         var lamp = GameObject.Find("Lamp");
-        lamp.SendMessage("OnTriggerEnter", frontCheck);
-        Console.WriteLine($"Lamp passed: flickering {lamp.GetComponent<Animator>().enabled}, sound {lamp.GetComponent<AudioSource>().isPlaying}");
-        lamp.SendMessage("OnTriggerExit", frontCheck);
-        Console.WriteLine($"Lamp left: flickering {lamp.GetComponent<Animator>().enabled}, sound enabled {lamp.GetComponent<AudioSource>().enabled}");
+        foreach (var message in new[] { "OnTriggerEnter", "OnTriggerExit" })
+        {
+            GameObject.Find("Sesak").SendMessage(message, zombie.GetComponent<Collider>());
+            lamp.SendMessage(message, frontCheck);
+            Console.WriteLine($"{message}: chase audio enabled {GameObject.Find("S_EnemyFollow").GetComponent<AudioSource>().enabled}, lamp flickering {lamp.GetComponent<Animator>().enabled}");
+        }
 
         Application.quitting += () => Console.WriteLine("Exit: the application quits");
         manage.retry();

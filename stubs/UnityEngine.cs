@@ -34,8 +34,8 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal static List<GameObject> all = new List<GameObject>();
-        internal readonly List<Component> components = new List<Component>();
+        internal static List<GameObject> all = new();
+        internal readonly List<Component> components = new();
         public string tag = "Untagged";
         public Transform transform;
         public bool activeSelf { get; private set; } = true;
@@ -70,7 +70,7 @@ namespace UnityEngine
     /// <summary>The engine's side of the host's part: Unity's messages, frames and coroutines.</summary>
     public static class Engine
     {
-        static List<(IEnumerator routine, float wakeAt)> routines = new List<(IEnumerator, float)>();
+        static List<(IEnumerator routine, float wakeAt)> routines = new();
 
         internal static void Send(object target, string methodName, params object[] args) =>
             target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -169,7 +169,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        static readonly Dictionary<string, float> axes = new();
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
     }
@@ -211,7 +211,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        readonly Dictionary<string, bool> parameters = new();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
         public bool GetBool(string name) => parameters.GetValueOrDefault(name);
@@ -246,7 +246,7 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        public Events.UnityEvent onClick = new Events.UnityEvent();
+        public Events.UnityEvent onClick = new();
     }
 }
 
