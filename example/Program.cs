@@ -100,7 +100,7 @@ public static class Program
         {
             GameObject.Find("Interact").GetComponent<Button>().onClick.Invoke();
             Engine.RunFrames(200);
-            Show($"Interact at {door.name}, keys: {manage.Kunci}, 4 s on: at {door.transform.eulerAngles.y:0} degrees, animating {door.GetComponent<Animator>().enabled}");
+            Show($"Interact, keys: {manage.Kunci}, 4 s on: {door.name} at {door.transform.eulerAngles.y:0} degrees, animating {door.GetComponent<Animator>().enabled}");
         }
         manage.Kunci = 0;
         Engine.RunFrames();
