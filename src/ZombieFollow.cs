@@ -69,8 +69,8 @@ public class ZombieFollow : MonoBehaviour
             Camera.GetComponent<Animator>().enabled = true;
 
             // The attack test is nested inside the follow test, so it only fires if distanceattack
-            // is no greater than distancefollow.
-            if (distanceFromTarget <= distanceattack)
+            // is no greater than distancefollow. The shown Die screen makes it fire once.
+            if (distanceFromTarget <= distanceattack && !Die.activeSelf)
             {
                 myAudio.Pause();
                 S_ZombieAttack.Play();
