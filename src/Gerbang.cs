@@ -92,9 +92,11 @@ public class Gerbang : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Any collider leaving clears the notice and disarms interaction, not only FrontCheck.
-        T_Notif.text = string.Empty;
-        onTrigger = false;
+        if (other.gameObject.tag == "FrontCheck")
+        {
+            T_Notif.text = string.Empty;
+            onTrigger = false;
+        }
     }
 
     public void Open()
@@ -159,7 +161,8 @@ public class Gerbang : MonoBehaviour
                 T_Notif.text = b.n4;
                 sound_door.Play();
 
-                if (Open1time)
+                // A gate's onetimeplay disables them itself once its five seconds are up.
+                if (Open1time && !isGerbang)
                 {
                     anim.enabled = false;
                     au.enabled = false;

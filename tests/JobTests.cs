@@ -73,10 +73,11 @@ public class JobTests
         Assert.False(door.lagiOpen);
     }
 
-    [Fact]
-    public void GateAnimatesForFiveSeconds()
+    [Theory, InlineData(true), InlineData(false)]
+    public void GateAnimatesForFiveSeconds(bool useKey)
     {
         var gate = Approach("Gate");
+        gate.useKey = useKey;
         Interact(240);
         Assert.True(Get<AudioSource>("S_DOOR").isPlaying);
         Assert.True(gate.GetComponent<Animator>().enabled);
@@ -174,6 +175,7 @@ public class JobTests
         Assert.True(zombie.Die.activeSelf && animator.GetBool("AttackPlayer") && zombie.S_ZombieAttack.isPlaying);
         Assert.False(zombie.GetComponent<AudioSource>().isPlaying);
         Assert.True(player.GetComponent<vThirdPersonController>().lockMovement);
+        Assert.False(player.Bo_Die);
         player.transform.position = zombie.transform.position + new Vector3(9, 0, 0);
         Engine.RunFrames();
         Assert.False(animator.GetBool("b_FollowPlayer"));
