@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Gerbang : MonoBehaviour
 {
     private PlayerManage playermanage;
-    private Bhs b;
+    private Bhs bhs;
     Animator anim;
     AudioSource au;
     public bool open;
@@ -47,7 +47,7 @@ public class Gerbang : MonoBehaviour
         // onTrigger limits the effect to the one the player stands at.
         B_interact.onClick.AddListener(interact);
         playermanage = GameObject.Find("Player").GetComponent<PlayerManage>();
-        b = GameObject.Find("Language").GetComponent<Bhs>();
+        bhs = GameObject.Find("Language").GetComponent<Bhs>();
         T_Notif = GameObject.Find("Notification").GetComponent<Text>();
 
         anim = GetComponent<Animator>();
@@ -109,7 +109,7 @@ public class Gerbang : MonoBehaviour
             }
             else if (useKey)
             {
-                T_Notif.text = b.n3;
+                T_Notif.text = bhs.n3;
             }
             
             else
@@ -122,7 +122,7 @@ public class Gerbang : MonoBehaviour
         
         if (playermanage.Kunci == 0 && useKey)
             {
-                T_Notif.text = b.n1;
+                T_Notif.text = bhs.n1;
             }
             else if (playermanage.Kunci >= 1 && open && useKey && lagiOpen == false)
             {
@@ -142,7 +142,7 @@ public class Gerbang : MonoBehaviour
                     dooropen();
                     lagiOpen = true;
                 }
-                T_Notif.text = b.n2;
+                T_Notif.text = bhs.n2;
                 // Resetting open means the next click must go through Open again.
                 open = false;
 
@@ -158,7 +158,7 @@ public class Gerbang : MonoBehaviour
                     dooropen();
                     lagiOpen = true;
                 }
-                T_Notif.text = b.n4;
+                T_Notif.text = bhs.n4;
                 sound_door.Play();
 
                 // A gate's onetimeplay disables them itself once its five seconds are up.
@@ -180,11 +180,11 @@ public class Gerbang : MonoBehaviour
             // any open door shows n5.
             if (useKey == false)
             {
-                T_Notif.text = b.n4;
+                T_Notif.text = bhs.n4;
             }
             if (lagiOpen)
             {
-                T_Notif.text = b.n5;
+                T_Notif.text = bhs.n5;
             }
     }
     IEnumerator onetimeplay()
