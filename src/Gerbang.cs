@@ -22,7 +22,7 @@ public class Gerbang : MonoBehaviour
     Text T_Notif;
     Quaternion DoorOpen;
     Quaternion DoorClosed;
-    Quaternion oldTransform;
+    Quaternion oldRotation;
     float defaultRotationAngle;
     Button B_interact;
     public float doorOpenAngle;
@@ -52,7 +52,7 @@ public class Gerbang : MonoBehaviour
 
         anim = GetComponent<Animator>();
         au = GetComponent<AudioSource>();
-        oldTransform = transform.rotation;
+        oldRotation = transform.rotation;
         sound_door = GameObject.Find("S_DOOR").GetComponent<AudioSource>();
         
     }
